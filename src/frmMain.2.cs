@@ -37,10 +37,10 @@ namespace OmniPodSettingsReport
 				#region Set display labels for Date and Time of event.
 				try
 				{
-					// Reads the 19 characters after the first hyphen as yyyy-MM-dd-HH-mm-ss and
+					// Reads the 19 characters before the extension as yyyy-MM-dd-HH-mm-ss and
 					// rebuilds them as yyyy-MM-ddTHH:mm:ss for parsing. A short name or an
 					// unparsable date shows "???" and does not stop the load.
-					index = aFileInfo.Name.IndexOf("-") + 1;
+					index = aFileInfo.Name.Length - aFileInfo.Extension.Length - 19;
 					sDate = aFileInfo.Name.Substring(index, 19);
 					// 020020028-052008-2008-07-09-07-00-25.txt
 					string dateAndTime = sDate.Substring(0,10) + "T" + sDate.Substring(11,2) + ":" + sDate.Substring(14,2) + ":" + sDate.Substring(17,2);
@@ -288,7 +288,7 @@ namespace OmniPodSettingsReport
 				for (i = 0; i < 7; i ++)
 				{
 					temp = (i + 1) + ". " + profiles[i,1];
-					if (temp != "0")
+					if (profiles[i,1] != C_NULL_PROFILE)
 					{
 						if (profiles[i,3] == "E")
 						{
@@ -331,50 +331,46 @@ namespace OmniPodSettingsReport
 						#region Get IC and ISF data
 						last = double.Parse(profiles[i,2]);
 						tempseg = aDateTime.ToShortTimeString() + " - ";
+						switch (i)
+						{
+							case  7: 
+								if (bgDisplay == "0")
+								{
+									ending = RS_MG_PER_DL_PER_UNIT;
+									format = "";
+								} 
+								else 
+								{
+									ending = RS_MMOL_PER_L_PER_UNIT;
+									format = C_MMOL_DISPLAY_FORMAT;
+								}
+								break;
+							case 8: 
+								ending = RS_G_CARB_PER_UNIT;
+								format = "";
+								break;
+							default: 
+								if (bgDisplay == "0")
+								{
+									ending = RS_MG_PER_DL;
+									format = "";
+								} 
+								else 
+								{
+									ending = RS_MMOL_PER_L; 
+									format = C_MMOL_DISPLAY_FORMAT;
+								}
+								break;
+						}
 						for (int j = 2; j < 50; j++)
 						{
 							if (last != double.Parse(profiles[i,j]))
 							{
-
-								switch (i)
-								{
-									case  7: 
-										// Row 7 is converted to display units only when its
-										// segment row is written, so the comparison with the raw
-										// values above stays in file units.
-										last = last * myConversionFactor;
-
-										if (bgDisplay == "0")
-										{
-											ending = RS_MG_PER_DL_PER_UNIT;
-											format = "";
-										} 
-										else 
-										{
-											ending = RS_MMOL_PER_L_PER_UNIT;
-											format = C_MMOL_DISPLAY_FORMAT;
-										}
-										break;
-									case 8: 
-										ending = RS_G_CARB_PER_UNIT;
-										format = "";
-										break;
-									default: 
-										if (bgDisplay == "0")
-										{
-											ending = RS_MG_PER_DL;
-											format = "";
-										} 
-										else 
-										{
-											ending = RS_MMOL_PER_L; 
-											format = C_MMOL_DISPLAY_FORMAT;
-										}
-										break;
-								}
-
+								// Row 7 is converted to display units only when its segment row
+								// is written, so the comparison with the raw values above stays
+								// in file units.
 								tempseg = tempseg + (aDateTime.ToShortTimeString());
-								dsMain.Tables[TBL_SEGMENTS].Rows.Add(new object[]{temp, tempseg, last.ToString(format) + ending});
+								dsMain.Tables[TBL_SEGMENTS].Rows.Add(new object[]{temp, tempseg, (i == 7 ? last * myConversionFactor : last).ToString(format) + ending});
 								tempseg = (aDateTime.ToShortTimeString() + " - ");
 								last = double.Parse(profiles[i,j]);
 							}
@@ -382,7 +378,7 @@ namespace OmniPodSettingsReport
 						}
 						aDateTime = DateTime.Parse(C_DEFAULT_DATE);
 						tempseg = tempseg + (aDateTime.ToShortTimeString());
-						dsMain.Tables[TBL_SEGMENTS].Rows.Add(new object[]{temp, tempseg, (last) + ending});
+						dsMain.Tables[TBL_SEGMENTS].Rows.Add(new object[]{temp, tempseg, (i == 7 ? last * myConversionFactor : last).ToString(format) + ending});
 						#endregion
 					}
 					else 
@@ -402,8 +398,7 @@ namespace OmniPodSettingsReport
 					format = C_MMOL_DISPLAY_FORMAT;
 				}
 				// Runs only for row 9. It pairs row 9 with row 10 in one segment row. Segments
-				// split only where row 9 changes, and the row 10 value shown is the one at the
-				// start of each segment.
+				// split where row 9 or row 10 changes.
 				for (i = 9; i < 10; i ++)
 				{
 					temp = profiles[i,0];
@@ -417,7 +412,7 @@ namespace OmniPodSettingsReport
 						tempseg = aDateTime.ToShortTimeString() + " - ";
 						for (int j = 2; j < 50; j++)
 						{
-							if (last != double.Parse(profiles[i,j]) * myConversionFactor)
+							if (last != double.Parse(profiles[i,j]) * myConversionFactor || last2 != double.Parse(profiles[i + 1,j]) * myConversionFactor)
 							{
 								tempseg = tempseg + (aDateTime.ToShortTimeString());
 								dsMain.Tables[TBL_SEGMENTS].Rows.Add(new object[]{temp + " (" + temp2 + ")", tempseg, last.ToString(format) + " (" + last2.ToString(format) + ")" + ending});

@@ -37,7 +37,7 @@ namespace OmniPodSettingsReport
         /// Custom numeric format used for converted glucose values. The leading '#' drops a zero
         /// integer part.
         /// </summary>
-        private const string C_MMOL_DISPLAY_FORMAT = "#.02";
+        private const string C_MMOL_DISPLAY_FORMAT = "#.0";
         private string RS_PDM_NOT_CONNECTED = "PDM Not Connected";
         private string RS_NO_OMNIPOD_DETECTED_CAPTION = "No PDM Detected";
         private string RS_PROMPT_TO_OPEN_REPORT = "The OmniPod PDM Settings Report does not detect a PDM connected to this computer.\r\n\r\nIf you proceed, you will be required to select the serial number of the PDM whose settings you wish to view and a PDM Settings Report from history will open.\r\n\r\nSelect Yes if you know the serial number of the PDM you wish to view.\r\n\r\nSelect No if you do not know the serial number, closing the PDM Settings Report.  Locate the PDM’s serial number and re-launch the PDM Settings Report.";
@@ -322,8 +322,9 @@ namespace OmniPodSettingsReport
             // Points the preview's export default at the saved-reports folder before the document
             // is built.
             psMain.ExportOptions.PrintPreview.DefaultDirectory = GetReportFilesFolder();
-            // A new handler is attached on every click and never removed. Repeated previews will
-            // therefore raise the header event once per earlier click.
+            // The handler is removed before it is attached, so that however many previews are
+            // opened the header event is handled once.
+            psMain.Links[3].CreateMarginalHeaderArea -= new DevExpress.XtraPrinting.CreateAreaEventHandler(pclMain_CreateMarginalHeaderArea);
             psMain.Links[3].CreateMarginalHeaderArea += new DevExpress.XtraPrinting.CreateAreaEventHandler(pclMain_CreateMarginalHeaderArea);
             psMain.Links[3].CreateDocument();
             OmniPodSettings.frmPreview preview = new OmniPodSettings.frmPreview();

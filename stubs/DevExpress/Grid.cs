@@ -23,6 +23,7 @@ namespace DevExpress.XtraGrid
             RowHeadersVisible = false;
             BorderStyle = BorderStyle.None;
             AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            ScrollBars = ScrollBars.Vertical;
             ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             ColumnHeadersHeight = 20;
         }

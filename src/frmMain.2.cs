@@ -495,9 +495,9 @@ namespace OmniPodSettingsReport
 		private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			ofdMain.InitialDirectory = this.GetSavedFilesFolder();
-			ofdMain.ShowDialog();
-			// Only a non-empty file name is passed on to ProcessFile.
-			if (ofdMain.FileName != "")
+			DialogResult aResult = ofdMain.ShowDialog();
+			// Only a confirmed, non-empty file name is passed on to ProcessFile.
+			if (aResult == DialogResult.OK && ofdMain.FileName != "")
 			{
 				this.ProcessFile(ofdMain.FileName);
 			}
@@ -594,7 +594,10 @@ namespace OmniPodSettingsReport
 		private int GetRowHeight(DevExpress.XtraGrid.Views.Grid.GridView view, int rowHandle) 
 		{
 			DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo vi = GetViewInfo(view);
-			return vi.CalcRowHeight(this.CreateGraphics(), rowHandle, 0);
+			using (Graphics graphics = this.CreateGraphics())
+			{
+				return vi.CalcRowHeight(graphics, rowHandle, 0);
+			}
 		}
 
 		private int GetInvisibleRowsHeight(DevExpress.XtraGrid.Views.Grid.GridView view) 
@@ -623,7 +626,7 @@ namespace OmniPodSettingsReport
 			// so all rows show without a scrollbar. Min and max are pinned to the same size so the
 			// layout cannot stretch or shrink it. Size is set again after the limits so it is not
 			// clamped by the old ones.
-			Size newSize = new Size(grid.Width - 20, 20);
+			Size newSize = new Size(grid.Width, 20);
 	
 			// Set Grid Size
 			grid.Size        = newSize;

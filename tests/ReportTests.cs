@@ -122,6 +122,7 @@ namespace Tests
         {
             Environment.SetEnvironmentVariable("OMNIPOD_PDM_LOG", Variant("987654321-2026-01-01-00-00-00.txt", "123456789", "987654321"));
             Show();
+            int width = Field<DataGridView>("gridSegments").Width;
             Answering(d => { d.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = Sample; d.AcceptButton.PerformClick(); }, () => Click("barButtonItem1"));
             Assert.AreEqual(new[] { "123456789", "2.7.1", "11/30/2026", "08:15" }, new[] { Text("lblSerialNumber"), Text("lblFirmware"), Text("lblDate"), Text("lblTime") });
             Assert.AreEqual(new[] { "Glucose Display Units", "Minimum BG for Bolus Calculation", "Maximum Basal Rate", "Temporary Basal" }, Column("Settings", 0));
@@ -135,7 +136,7 @@ namespace Tests
             Assert.AreEqual(new[] { "Active Profile at Time of Download (Weekday)", "Basal Profile - Weekend ( Units / Hour )", "Weekend" }, new[] { Text("lcgActiveProfile"), Text("lciProgB"), Field<GridColumn>("colProgB").Caption });
             Assert.AreEqual("BG Target & BG Threshold  ( mg/dL)", Field<ChartControl>("chtGlucose").Titles[0].Text);
             DataGridView segments = Field<DataGridView>("gridSegments");
-            Assert.AreEqual(segments.ColumnHeadersHeight + 17 * segments.RowTemplate.Height, segments.Height);
+            Assert.AreEqual(new[] { segments.ColumnHeadersHeight + 17 * segments.RowTemplate.Height, width }, new[] { segments.Height, segments.Width });
         }
 
         [Test]

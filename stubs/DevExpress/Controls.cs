@@ -96,7 +96,7 @@ namespace DevExpress.XtraEditors.Repository
 namespace DevExpress.XtraEditors.Controls
 {
     /// <summary>
-    /// Imported by frmMain.2.cs, which uses none of its types.
+    /// Imported by frmMain.Loading.cs, which uses none of its types.
     /// </summary>
     public class NamespaceMarker { }
 }
@@ -131,7 +131,7 @@ namespace DevExpress.Utils
 namespace DevExpress.Utils.Menu
 {
     /// <summary>
-    /// Imported by frmMain.2.cs, which uses none of its types.
+    /// Imported by frmMain.Loading.cs, which uses none of its types.
     /// </summary>
     public class NamespaceMarker { }
 }

@@ -7,10 +7,8 @@ using System.Reflection;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using DevExpress.Utils.Menu;
 using DevExpress.XtraLayout;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraCharts;
 
 using Microsoft.Win32;

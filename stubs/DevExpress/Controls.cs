@@ -93,14 +93,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemMarqueeProgressBar { }
 }
 
-namespace DevExpress.XtraEditors.Controls
-{
-    /// <summary>
-    /// Imported by frmMain.Loading.cs, which uses none of its types.
-    /// </summary>
-    public class NamespaceMarker { }
-}
-
 namespace DevExpress.Utils
 {
     public enum HorzAlignment { Near, Center }
@@ -126,14 +118,6 @@ namespace DevExpress.Utils
     }
 
     public class ToolTipController { }
-}
-
-namespace DevExpress.Utils.Menu
-{
-    /// <summary>
-    /// Imported by frmMain.Loading.cs, which uses none of its types.
-    /// </summary>
-    public class NamespaceMarker { }
 }
 
 namespace DevExpress.LookAndFeel

@@ -54,8 +54,8 @@ namespace OmniPodSettingsReport
 				#endregion
 
 				barProgress.Visible = true;
-				dsMain.Tables[2].Clear();
-				dsMain.Tables[3].Clear();
+				dsMain.Tables[TBL_PDMSETTINGS].Clear();
+				dsMain.Tables[TBL_PDMLOOKUPS].Clear();
 				string aFilename = GetHomeFolder() + C_PDM_COLUMNS_XML_FILE_NAME;
 
 				if( System.IO.File.Exists(aFilename)) 
@@ -175,7 +175,7 @@ namespace OmniPodSettingsReport
 						#region Store Basal profiles in array
 						else if (aResults[0] == C_BASAL_PROFILE) 
 						{
-							if (aResults[3] == "E") 
+							if (aResults[3] == C_ACTIVE_PROFILE_FLAG) 
 							{
 								for (int j = 0; j < 52; j++) 
 								{
@@ -288,7 +288,7 @@ namespace OmniPodSettingsReport
 					temp = (i + 1) + ". " + profiles[i,1];
 					if (profiles[i,1] != C_NULL_PROFILE)
 					{
-						if (profiles[i,3] == "E")
+						if (profiles[i,3] == C_ACTIVE_PROFILE_FLAG)
 						{
 							temp = temp + RS_ACTIVE_AT_TIME_OF_DOWNLOAD;
 						}
@@ -324,7 +324,7 @@ namespace OmniPodSettingsReport
 				for (i = 7; i < 9; i ++)
 				{
 					temp = profiles[i,0];
-					if (temp != "0")
+					if (temp != C_NULL_PROFILE)
 					{
 						#region Get IC and ISF data
 						last = double.Parse(profiles[i,2]);
@@ -402,7 +402,7 @@ namespace OmniPodSettingsReport
 					temp = profiles[i,0];
 					temp2 = profiles[i + 1,0];
 
-					if (temp != "0")
+					if (temp != C_NULL_PROFILE)
 					{
 						#region Get BGTarget & BGThreshhold data
 						last  = double.Parse(profiles[i,2]) * myConversionFactor;

@@ -154,14 +154,12 @@ namespace OmniPodSettingsReport
 						{
 							// The serial number is the text after the first ':' in the first
 							// field.
-							string[] temp1 = aResults[0].Split(':');
-							lblSerialNumber.Text = temp1[1];
+							lblSerialNumber.Text = aResults[0].Split(':')[1];
 							psMain.Document.Name = string.Format(C_PDM_DOC_NAME, lblSerialNumber.Text, aFileInfo.LastWriteTime);
 						}
 						else if (aResults[0].Contains(C_PDM_REV))
 						{
-							string[] temp1 = aResults[0].Split(':');
-							lblFirmware.Text = temp1[1];
+							lblFirmware.Text = aResults[0].Split(':')[1];
 						}
 						#endregion
 						#region Store user settings in DataSet
@@ -482,7 +480,7 @@ namespace OmniPodSettingsReport
 			{
 				// Keeps the trailing backslash, because callers append file names straight onto
 				// this folder. The notice is shown every time the key is absent.
-				targetFolder = System.IO.Path.GetDirectoryName(Application.ExecutablePath.ToString()) + @"\";
+				targetFolder = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + @"\";
 				System.Windows.Forms.MessageBox.Show(String.Format(RS_USING_DEFAULT_FOLDER, targetFolder));
 
 			}
@@ -493,9 +491,8 @@ namespace OmniPodSettingsReport
 		private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			ofdMain.InitialDirectory = this.GetSavedFilesFolder();
-			DialogResult aResult = ofdMain.ShowDialog();
 			// Only a confirmed, non-empty file name is passed on to ProcessFile.
-			if (aResult == DialogResult.OK && ofdMain.FileName != "")
+			if (ofdMain.ShowDialog() == DialogResult.OK && ofdMain.FileName != "")
 			{
 				this.ProcessFile(ofdMain.FileName);
 			}
@@ -503,15 +500,12 @@ namespace OmniPodSettingsReport
 
 		private void barButtonItem7_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			OmniPodSettings.frmAbout frm = new OmniPodSettings.frmAbout();
-			frm.ShowDialog();
+			new OmniPodSettings.frmAbout().ShowDialog();
 		}
 
 		private string GetConnectedPodDataFile()
 		{
-			string results = GetOmniPodTextLog();
-			results = results.Trim();
-			return results;
+			return GetOmniPodTextLog().Trim();
 		}
 
 		private void frmMain_Shown(object sender, System.EventArgs e)
@@ -538,8 +532,7 @@ namespace OmniPodSettingsReport
 
 		private void openMostRecentDataFile(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			var frmSelect = new OmniPodSettings.frmSelect();
-			this.ProcessFile(frmSelect.GetMostRecentDataFile());
+			this.ProcessFile(new OmniPodSettings.frmSelect().GetMostRecentDataFile());
 		}
 
 		private void pclMain_CreateMarginalHeaderArea(object sender, DevExpress.XtraPrinting.CreateAreaEventArgs e)
@@ -555,7 +548,7 @@ namespace OmniPodSettingsReport
 			brick.HorzAlignment = DevExpress.Utils.HorzAlignment.Center;
 			brick.VertAlignment = DevExpress.Utils.VertAlignment.Center;
 
-			captionText = String.Format(RS_REPORT_SUB_TITLE, lblSerialNumber.Text.ToString(), lblDate.Text.ToString(), lblTime.Text.ToString());
+			captionText = String.Format(RS_REPORT_SUB_TITLE, lblSerialNumber.Text, lblDate.Text, lblTime.Text);
 			e.Graph.Font = new Font("Arial", 10, FontStyle.Bold);
 			brick = e.Graph.DrawString(
 				captionText,
@@ -569,10 +562,9 @@ namespace OmniPodSettingsReport
 
 		private void barButtonItem8_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
-			string targetFolder = String.Format(C_HELP_FILE_NAME, GetHomeFolder());
 			// Help System uses the fully qualified path name looking for the chm file.
 			// So, specify the location where we'll be looking for the help file.
-			helpMain.HelpNamespace = targetFolder;
+			helpMain.HelpNamespace = String.Format(C_HELP_FILE_NAME, GetHomeFolder());
 			// ShowHelp needs an owner control with a handle, so a throwaway form is created for
 			// it.
 			Form testForm = new Form();
@@ -665,13 +657,11 @@ namespace OmniPodSettingsReport
 
 		private void gridActive_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
-			string temp = "";
 			if (e.Data.GetDataPresent(DataFormats.FileDrop)) 
 			{
 				string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
 				// Only the first dropped file is loaded.
-				temp = files[0];
-				this.ProcessFile(temp);
+				this.ProcessFile(files[0]);
 			} 
 		}	
 

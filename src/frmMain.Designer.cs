@@ -54,14 +54,14 @@ namespace OmniPodSettingsReport
             this.dataColumn25 = new System.Data.DataColumn("Rate");
             this.bar1 = new DevExpress.XtraBars.Bar();
             this.barSubItem1 = new DevExpress.XtraBars.BarSubItem();
-            this.barButtonItem1 = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem2 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnOpen = new DevExpress.XtraBars.BarButtonItem();
+            this.btnOpenMostRecent = new DevExpress.XtraBars.BarButtonItem();
             this.btnRefresh = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem3 = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem4 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnPrint = new DevExpress.XtraBars.BarButtonItem();
+            this.btnClose = new DevExpress.XtraBars.BarButtonItem();
             this.barSubItem2 = new DevExpress.XtraBars.BarSubItem();
-            this.barButtonItem8 = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem7 = new DevExpress.XtraBars.BarButtonItem();
+            this.btnHelp = new DevExpress.XtraBars.BarButtonItem();
+            this.btnAbout = new DevExpress.XtraBars.BarButtonItem();
             this.barProgress = new DevExpress.XtraBars.Bar();
             this.lcMain = new DevExpress.XtraLayout.LayoutControl();
             this.lblReportTitle = new DevExpress.XtraEditors.LabelControl();
@@ -147,23 +147,23 @@ namespace OmniPodSettingsReport
             // 
             this.bar1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.barSubItem1, this.barSubItem2 });
             this.barSubItem1.Text = "&File";
-            this.barSubItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.barButtonItem1, this.barButtonItem2, this.btnRefresh, this.barButtonItem3, this.barButtonItem4 });
-            this.barButtonItem1.Text = "&Open...";
-            this.barButtonItem1.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick);
-            this.barButtonItem2.Text = "Open &Most Recent...";
-            this.barButtonItem2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.openMostRecentDataFile);
+            this.barSubItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.btnOpen, this.btnOpenMostRecent, this.btnRefresh, this.btnPrint, this.btnClose });
+            this.btnOpen.Text = "&Open...";
+            this.btnOpen.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnOpen_ItemClick);
+            this.btnOpenMostRecent.Text = "Open &Most Recent...";
+            this.btnOpenMostRecent.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.openMostRecentDataFile);
             this.btnRefresh.Text = "&Refresh from PDM";
-            this.btnRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick_1);
-            this.barButtonItem3.Text = "&Print Preview...";
-            this.barButtonItem3.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnPrint_ItemClick);
-            this.barButtonItem4.Text = "E&xit";
-            this.barButtonItem4.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnClose_ItemClick);
+            this.btnRefresh.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnRefresh_ItemClick);
+            this.btnPrint.Text = "&Print Preview...";
+            this.btnPrint.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnPrint_ItemClick);
+            this.btnClose.Text = "E&xit";
+            this.btnClose.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnClose_ItemClick);
             this.barSubItem2.Text = "&Help";
-            this.barSubItem2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.barButtonItem8, this.barButtonItem7 });
-            this.barButtonItem8.Text = "&Help";
-            this.barButtonItem8.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem8_ItemClick);
-            this.barButtonItem7.Text = "&About";
-            this.barButtonItem7.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem7_ItemClick);
+            this.barSubItem2.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.btnHelp, this.btnAbout });
+            this.btnHelp.Text = "&Help";
+            this.btnHelp.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnHelp_ItemClick);
+            this.btnAbout.Text = "&About";
+            this.btnAbout.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnAbout_ItemClick);
             // 
             // barProgress
             // 
@@ -188,7 +188,7 @@ namespace OmniPodSettingsReport
             this.xtraTabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.xtraTabControl1.TabPages.AddRange(new System.Windows.Forms.TabPage[] { this.pagActive, this.pagInactive, this.pagPDMSettings });
             this.xtraTabControl1.DragOver += new System.Windows.Forms.DragEventHandler(this.xtraTabControl1_DragOver);
-            this.xtraTabControl1.DragDrop += new System.Windows.Forms.DragEventHandler(this.gridActive_DragDrop);
+            this.xtraTabControl1.DragDrop += new System.Windows.Forms.DragEventHandler(this.xtraTabControl1_DragDrop);
             // 
             // pagActive
             // 

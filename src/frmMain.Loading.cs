@@ -488,7 +488,7 @@ namespace OmniPodSettingsReport
 			return targetFolder;
 		}
 
-		private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+		private void btnOpen_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			ofdMain.InitialDirectory = this.GetSavedFilesFolder();
 			// Only a confirmed, non-empty file name is passed on to ProcessFile.
@@ -498,7 +498,7 @@ namespace OmniPodSettingsReport
 			}
 		}
 
-		private void barButtonItem7_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+		private void btnAbout_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			new OmniPodSettings.frmAbout().ShowDialog();
 		}
@@ -560,16 +560,16 @@ namespace OmniPodSettingsReport
 			#endregion
 		}
 
-		private void barButtonItem8_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+		private void btnHelp_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
 		{
 			// Help System uses the fully qualified path name looking for the chm file.
 			// So, specify the location where we'll be looking for the help file.
 			helpMain.HelpNamespace = String.Format(C_HELP_FILE_NAME, GetHomeFolder());
 			// ShowHelp needs an owner control with a handle, so a throwaway form is created for
 			// it.
-			Form testForm = new Form();
-			testForm.CreateControl();
-			Help.ShowHelp(testForm, helpMain.HelpNamespace);
+			Form ownerForm = new Form();
+			ownerForm.CreateControl();
+			Help.ShowHelp(ownerForm, helpMain.HelpNamespace);
 		}
 
 		private DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo GetViewInfo(DevExpress.XtraGrid.Views.Grid.GridView view) 
@@ -655,7 +655,7 @@ namespace OmniPodSettingsReport
 			} 
 		}
 
-		private void gridActive_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
+		private void xtraTabControl1_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			if (e.Data.GetDataPresent(DataFormats.FileDrop)) 
 			{

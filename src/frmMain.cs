@@ -181,8 +181,8 @@ namespace OmniPodSettingsReport
         private DevExpress.XtraBars.BarEditItem barEditItem1;
         private DevExpress.XtraEditors.Repository.RepositoryItemMarqueeProgressBar repositoryItemMarqueeProgressBar1;
         private BarSubItem barSubItem1;
-        private BarButtonItem barButtonItem4;
-        private BarButtonItem barButtonItem3;
+        private BarButtonItem btnClose;
+        private BarButtonItem btnPrint;
         private DevExpress.XtraGrid.Columns.GridColumn colTime;
         private DevExpress.XtraGrid.Columns.GridColumn colRate;
         private BarCheckItem chkShowGrids;
@@ -228,7 +228,7 @@ namespace OmniPodSettingsReport
         private DataColumn dataColumn12;
         private DataColumn dataColumn13;
         private BarManager barMain;
-        private BarButtonItem barButtonItem1;
+        private BarButtonItem btnOpen;
         private OpenFileDialog ofdMain;
         private XtraChart.ChartControl chtGlucose;
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem10;
@@ -240,7 +240,7 @@ namespace OmniPodSettingsReport
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem5;
         private DevExpress.XtraLayout.LayoutControlGroup lcgHeaderInfo;
         private DevExpress.XtraLayout.LayoutControlGroup lcgTitle;
-        private BarButtonItem barButtonItem2;
+        private BarButtonItem btnOpenMostRecent;
         private XtraChart.ChartControl chtCorrectionFactor;
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItem15;
         private DevExpress.XtraTab.XtraTabPage pagPDMSettings;
@@ -272,8 +272,8 @@ namespace OmniPodSettingsReport
         private DevExpress.XtraGrid.Columns.GridColumn colSegment;
         private DevExpress.XtraGrid.Columns.GridColumn colSegmentRate;
         private BarSubItem barSubItem2;
-        private BarButtonItem barButtonItem8;
-        private BarButtonItem barButtonItem7;
+        private BarButtonItem btnHelp;
+        private BarButtonItem btnAbout;
         private BarButtonItem barButtonItem5;
         private BarButtonItem barButtonItem6;
         private BarButtonItem barButtonItem9;
@@ -433,7 +433,7 @@ namespace OmniPodSettingsReport
         /// empty string or with the C_NO_PDM_DETECTED marker, and both cases show the not-detected
         /// message instead of processing a file.
         /// </summary>
-        private void barButtonItem1_ItemClick_1(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void btnRefresh_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             string DataFileName = GetConnectedPodDataFile();
             if (DataFileName != "" && DataFileName != C_NO_PDM_DETECTED)

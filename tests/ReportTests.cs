@@ -104,7 +104,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("OMNIPOD_PDM_LOG", Sample);
             Show();
             Assert.AreEqual("123456789", Text("lblSerialNumber"));
-            Click("barButtonItem4");
+            Click("btnClose");
             Assert.IsTrue(form.IsDisposed);
         }
 
@@ -123,7 +123,7 @@ namespace Tests
             Environment.SetEnvironmentVariable("OMNIPOD_PDM_LOG", Variant("987654321-2026-01-01-00-00-00.txt", "123456789", "987654321"));
             Show();
             int width = Field<DataGridView>("gridSegments").Width;
-            Answering(d => { d.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = Sample; d.AcceptButton.PerformClick(); }, () => Click("barButtonItem1"));
+            Answering(d => { d.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = Sample; d.AcceptButton.PerformClick(); }, () => Click("btnOpen"));
             Assert.AreEqual(new[] { "123456789", "2.7.1", "11/30/2026", "08:15" }, new[] { Text("lblSerialNumber"), Text("lblFirmware"), Text("lblDate"), Text("lblTime") });
             Assert.AreEqual(new[] { "Glucose Display Units", "Minimum BG for Bolus Calculation", "Maximum Basal Rate", "Temporary Basal" }, Column("Settings", 0));
             Assert.AreEqual(new[] { "mg/dL", "70", "3 Units/Hour", "Off" }, Column("Settings", 1));
@@ -145,7 +145,7 @@ namespace Tests
             DataObject data = new DataObject(DataFormats.FileDrop, new[] { Variant(SampleName, "BG_DISPLAY\t0", "BG_DISPLAY\t1") });
             DragEventArgs over = new DragEventArgs(data, 0, 0, 0, DragDropEffects.All, DragDropEffects.None);
             Call("xtraTabControl1_DragOver", form, over);
-            Call("gridActive_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Call("xtraTabControl1_DragDrop", form, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
             Assert.AreEqual(DragDropEffects.Copy, over.Effect);
             Assert.AreEqual(new[] { "mmol/L", "3.9", "3 Units/Hour", "Off" }, Column("Settings", 1));
             Assert.AreEqual(6.1111, (double)Table("Profiles").Rows[0]["TargetBG"], 0.001);
@@ -194,7 +194,7 @@ namespace Tests
                 File.Copy(Sample, saved + name, true);
             }
             object[] serialNumbers = null;
-            Answering(d => { ListBox list = d.Controls.OfType<ListBox>().Single(); serialNumbers = list.Items.Cast<object>().ToArray(); list.SelectedItem = "111"; d.DialogResult = DialogResult.OK; }, () => Click("barButtonItem2"));
+            Answering(d => { ListBox list = d.Controls.OfType<ListBox>().Single(); serialNumbers = list.Items.Cast<object>().ToArray(); list.SelectedItem = "111"; d.DialogResult = DialogResult.OK; }, () => Click("btnOpenMostRecent"));
             Assert.AreEqual(new[] { "111", "222" }, serialNumbers.OrderBy(s => s));
             Assert.AreEqual("02/01/2026", Text("lblDate"));
             string none = null;
@@ -208,7 +208,7 @@ namespace Tests
             Call("ProcessFile", Sample);
             for (int i = 0; i < 2; i++)
             {
-                Answering(d => d.Close(), () => Click("barButtonItem3"));
+                Answering(d => d.Close(), () => Click("btnPrint"));
                 Assert.AreEqual(new[] { "OmniPod PDM Settings Report", "Serial Number: 123456789  Download Date/Time: 11/30/2026  08:15" }, form.psMain.Document.Bricks.Select(b => b.Text));
                 Assert.AreEqual(3, form.psMain.Document.Components.Count);
             }
@@ -217,7 +217,7 @@ namespace Tests
         [Test]
         public void AboutShowsTheNameAndVersion()
         {
-            List<string> texts = Answering(d => d.Close(), () => Click("barButtonItem7"));
+            List<string> texts = Answering(d => d.Close(), () => Click("btnAbout"));
             StringAssert.Contains("|OmniPod PDM Settings Report\r\nVersion 1.0.0.0|", texts.Single());
         }
 
@@ -229,7 +229,7 @@ namespace Tests
             File.Delete(viewer + ".url");
             Process.Start("chmod", "+x " + viewer).WaitForExit();
             Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
-            Click("barButtonItem8");
+            Click("btnHelp");
             for (int i = 0; i < 50 && !File.Exists(viewer + ".url"); i++)
             {
                 Thread.Sleep(100);
